@@ -227,8 +227,7 @@ namespace BoxGame {
                     playerMode = 1;
 
                     // default set easy button for case of computer option
-                    computerOption.Find("Buttons").Find("EasyButton").GetComponent<Image>()
-                                    .sprite = Resources.Load<Sprite>("Sprites/SelectionMask");
+                    SetComputerComplexity(1);
                     break;
             }
             SetPlayerBoxIcon("playerone", "1");

@@ -60,7 +60,7 @@ namespace BoxGame
         // Use this for initialization
         void Start()
         {
-
+            ResetOnStart();
         }
 
         // Update is called once per frame
