@@ -198,6 +198,12 @@ public static class Program
         return image.sprite != null && image.color.a > 0;
     }
 
+    // the names of a grid's chosen items
+    public static string Chosen(List<GameObject> items)
+    {
+        return string.Join(",", items.Where(o => Lit(o.transform)).Select(o => o.name));
+    }
+
     // what a player sees: the open panels and their texts, the choices, the turn, the banner, the board
     public static void PrintScreen()
     {
@@ -213,9 +219,7 @@ public static class Program
         if (gc.optionPanel.gameObject.activeSelf)
         {
             DynamicScrollableGrid grid = gc.optionPanel.GetComponent<DynamicScrollableGrid>();
-            Console.WriteLine("size " + string.Join(",", grid.bItems.Where(o => Lit(o.transform)).Select(o => o.name))
-                + ", icons " + string.Join(",", grid.playerOneItems.Where(o => Lit(o.transform)).Select(o => o.name))
-                + " and " + string.Join(",", grid.playerTwoItems.Where(o => Lit(o.transform)).Select(o => o.name))
+            Console.WriteLine("size " + Chosen(grid.bItems) + ", icons " + Chosen(grid.playerOneItems) + " and " + Chosen(grid.playerTwoItems)
                 + ", level " + string.Join(",", Shown(gc.optionPanel).Where(t => t.gameObject.name.EndsWith("Button") && Lit(t)).Select(t => t.gameObject.name)));
         }
         foreach (Transform score in gc.playingPanel.gameObject.activeSelf ? Shown(gc.playingPanel) : new Transform[0])

@@ -60,11 +60,6 @@ namespace BoxGame.Tests
             return t.Find(child).GetComponent<Text>().text;
         }
 
-        private string[] Lit(System.Collections.Generic.List<GameObject> items)
-        {
-            return items.Where(o => Program.Lit(o.transform)).Select(o => o.name).ToArray();
-        }
-
         private bool LitButton(string name)
         {
             return Program.Lit(gc.optionPanel.Find("ComputerOption").Find("Buttons").Find(name));
@@ -90,9 +85,9 @@ namespace BoxGame.Tests
         {
             Run("local");
             DynamicScrollableGrid grid = gc.optionPanel.GetComponent<DynamicScrollableGrid>();
-            Assert.Equal(new[] { "5" }, Lit(grid.bItems));
-            Assert.Equal(new[] { "1" }, Lit(grid.playerOneItems));
-            Assert.Equal(new[] { "1" }, Lit(grid.playerTwoItems));
+            Assert.Equal("5", Program.Chosen(grid.bItems));
+            Assert.Equal("1", Program.Chosen(grid.playerOneItems));
+            Assert.Equal("1", Program.Chosen(grid.playerTwoItems));
             Assert.False(gc.adManagerObj.bannerView.isShowing);
 
             Run("back");
