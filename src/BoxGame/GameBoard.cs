@@ -145,7 +145,7 @@ namespace BoxGame
                 {
                     // calculate the corner position
                     Vector2 corPos = new Vector2(c * mrSpacing.x + basePos.x + transform.position.x,
-                                                 -r * mrSpacing.y - basePos.y - transform.position.y);
+                                                 -r * mrSpacing.y - basePos.y + transform.position.y);
                     
                     // instantiate the corner object
                     GameObject gObj = Instantiate(cornerObj, corPos, Quaternion.identity);
@@ -181,7 +181,7 @@ namespace BoxGame
             Vector2 lineSize = lineObj.GetComponent<SpriteRenderer>().sprite.bounds.size;
             
             // calculate scale for line
-            lineScale = Mathf.Abs(Mathf.Abs(cornerArray[0, 0].localPosition.x) - Mathf.Abs(cornerArray[0, 1].localPosition.x))
+            lineScale = Mathf.Abs(cornerArray[0, 1].localPosition.x - cornerArray[0, 0].localPosition.x)
                          - cornerSpriteSize.x;
 
             // now scale the line object
