@@ -126,10 +126,9 @@ namespace BoxGame
             Vector2 basePos;
 
             // cache the corners object size, that is fixed  count sprite size and scale manually
-             Vector2 mrSize = cornerObj.GetComponent<SpriteRenderer>().sprite.bounds.size;
             // Only the unscaled sprite size is cached. The line and box offsets below are based on
             // it.
-            cornerSpriteSize = mrSize;
+            cornerSpriteSize = cornerObj.GetComponent<SpriteRenderer>().sprite.bounds.size;
 
             // create a vector for how many corners are going to place in which space
             Vector2 mrSpacing = new Vector2(gridSize.x / m_Columns, gridSize.y / m_Rows);
